@@ -1,0 +1,5 @@
+[System.Serializable]
+public class MultiDimensionalInt
+{
+    public string[] threeLetters;
+}
