@@ -775,5 +775,6 @@ public class InstantiateLetters : MonoBehaviour
     {
         switchCount += 1;
         PlayerPrefs.SetInt("switchNum", switchCount);
+        switchText.text = switchCount + "x";
     }
 }
