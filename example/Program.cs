@@ -110,7 +110,7 @@ public class Host
         return string.Join(", ", objects.Where(o => o.activeSelf).Select(o => o.name));
     }
 
-    // Replaces the objects of the scene before, as Unity's scene loading does, then Awake, Start and one frame.
+    // Replaces the objects of the scene before, as Unity's scene loading does, then sends Awake and Start; Do runs the frame.
     private void Load(Action build)
     {
         foreach (GameObject root in roots)
