@@ -83,6 +83,11 @@ public class GameTests
 
         Assert.Equal(new string(new[] { tiles[2], tiles[1], tiles[0] }), Tiles());
         Assert.Equal(2, host.cardShuffle.timesPlayed);
+
+        host.Do("drag 1 3");
+        host.Do("drag 1 1");
+
+        Assert.Equal(tiles, Tiles());
         Assert.StartsWith("there is no tile", host.Do("drag 1 4"));
     }
 
@@ -224,6 +229,7 @@ public class GameTests
     [InlineData(3, 4, "5/5", "30", true)]
     [InlineData(3, 20, "1/5", "30", false)]
     [InlineData(4, 5, "1/10", "40", false)]
+    [InlineData(4, 30, "1/10", "40", false)]
     [InlineData(4, 14, "10/10", "40", true)]
     [InlineData(5, 29, "15/15", "50", true)]
     [InlineData(6, 44, "15/15", "60", true)]

@@ -581,7 +581,7 @@ public class InstantiateLetters : MonoBehaviour
     public void NextQuestion()
     {
         sessionNumber += 1;
-        if (nearestTransform.Length == 3 && sessionNumber == 5 || levelNumber == 5)
+        if (nearestTransform.Length == 3 && (sessionNumber == 5 || levelNumber == 5))
         {
             sessionNumber = 4;
             loadLetters = false;
@@ -592,7 +592,7 @@ public class InstantiateLetters : MonoBehaviour
         {
             AnotherQuestion();
         }
-        if (nearestTransform.Length == 4 && sessionNumber == 10 || levelNumber == 15)
+        if (nearestTransform.Length == 4 && (sessionNumber == 10 || levelNumber == 15))
         {
             sessionNumber = 9;
             loadLetters = false;
@@ -603,7 +603,7 @@ public class InstantiateLetters : MonoBehaviour
         {
             AnotherQuestion();
         }
-        if (nearestTransform.Length == 5 && sessionNumber == 15 || levelNumber == 30)
+        if (nearestTransform.Length == 5 && (sessionNumber == 15 || levelNumber == 30))
         {
             sessionNumber = 14;
             loadLetters = false;
@@ -614,7 +614,7 @@ public class InstantiateLetters : MonoBehaviour
         {
             AnotherQuestion();
         }
-        if (nearestTransform.Length == 6 && sessionNumber == 15 || levelNumber == 45)
+        if (nearestTransform.Length == 6 && (sessionNumber == 15 || levelNumber == 45))
         {
             sessionNumber = 14;
             loadLetters = false;
@@ -625,7 +625,7 @@ public class InstantiateLetters : MonoBehaviour
         {
             AnotherQuestion();
         }
-        if (nearestTransform.Length == 7 && sessionNumber == 15 || levelNumber == 60)
+        if (nearestTransform.Length == 7 && (sessionNumber == 15 || levelNumber == 60))
         {
             sessionNumber = 14;
             loadLetters = false;
@@ -636,7 +636,7 @@ public class InstantiateLetters : MonoBehaviour
         {
             AnotherQuestion();
         }
-        if (nearestTransform.Length == 8 && sessionNumber == 15 || levelNumber == 75)
+        if (nearestTransform.Length == 8 && (sessionNumber == 15 || levelNumber == 75))
         {
             sessionNumber = 14;
             loadLetters = false;
@@ -647,7 +647,7 @@ public class InstantiateLetters : MonoBehaviour
         {
             AnotherQuestion();
         }
-        if (nearestTransform.Length == 9 && sessionNumber == 15 || levelNumber == 90)
+        if (nearestTransform.Length == 9 && (sessionNumber == 15 || levelNumber == 90))
         {
             sessionNumber = 14;
             loadLetters = false;

@@ -138,6 +138,7 @@ public class MoveLetters : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndD
 
             transform.position = tMin.transform.position;
             transform.SetParent(tMin.transform);
+            tToMove = null;
             foreach (Transform t in nearestTransforms)
             {
                 if (t.transform.childCount == 0)
