@@ -35,7 +35,7 @@ public class InstantiateLetters : MonoBehaviour
     public string[] letter;
     private string answer;
     private bool loadLetters;
-    private string[] hint;
+    private string[] wordAndHint;
     private int randomNum;
     public List<int> questionInts = new List<int>();
     private int numberToAdd;
@@ -222,8 +222,8 @@ public class InstantiateLetters : MonoBehaviour
                 PlayerPrefs.SetInt("seventhQN", randomNum);
             }
 
-            hint = correctAnswers[randomNum].Split(',');
-            hintText.text = hint[1];
+            wordAndHint = correctAnswers[randomNum].Split(',');
+            hintText.text = wordAndHint[1];
 
             letterToInstantiate[0] = myThreeLetters[randomNum].threeLetters[0];
             letterToInstantiate[1] = myThreeLetters[randomNum].threeLetters[1];
@@ -254,68 +254,68 @@ public class InstantiateLetters : MonoBehaviour
             }
 
 
-            foreach (GameObject letter in letters)
+            foreach (GameObject letterPrefab in letters)
             {
-                if (letter.name == letterToInstantiate[0])
+                if (letterPrefab.name == letterToInstantiate[0])
                 {
-                    numberToInstantiate[0] = System.Array.IndexOf(letters, letter);
+                    numberToInstantiate[0] = System.Array.IndexOf(letters, letterPrefab);
                 }
 
-                if (letter.name == letterToInstantiate[1])
+                if (letterPrefab.name == letterToInstantiate[1])
                 {
-                    numberToInstantiate[1] = System.Array.IndexOf(letters, letter);
+                    numberToInstantiate[1] = System.Array.IndexOf(letters, letterPrefab);
                 }
 
-                if (letter.name == letterToInstantiate[2])
+                if (letterPrefab.name == letterToInstantiate[2])
                 {
-                    numberToInstantiate[2] = System.Array.IndexOf(letters, letter);
+                    numberToInstantiate[2] = System.Array.IndexOf(letters, letterPrefab);
                 }
 
                 if (nearestTransform.Length >= 4)
                 {
-                    if (letter.name == letterToInstantiate[3])
+                    if (letterPrefab.name == letterToInstantiate[3])
                     {
-                        numberToInstantiate[3] = System.Array.IndexOf(letters, letter);
+                        numberToInstantiate[3] = System.Array.IndexOf(letters, letterPrefab);
                     }
                 }
 
                 if (nearestTransform.Length >= 5)
                 {
-                    if (letter.name == letterToInstantiate[4])
+                    if (letterPrefab.name == letterToInstantiate[4])
                     {
-                        numberToInstantiate[4] = System.Array.IndexOf(letters, letter);
+                        numberToInstantiate[4] = System.Array.IndexOf(letters, letterPrefab);
                     }
                 }
 
                 if (nearestTransform.Length >= 6)
                 {
-                    if (letter.name == letterToInstantiate[5])
+                    if (letterPrefab.name == letterToInstantiate[5])
                     {
-                        numberToInstantiate[5] = System.Array.IndexOf(letters, letter);
+                        numberToInstantiate[5] = System.Array.IndexOf(letters, letterPrefab);
                     }
                 }
 
                 if (nearestTransform.Length >= 7)
                 {
-                    if (letter.name == letterToInstantiate[6])
+                    if (letterPrefab.name == letterToInstantiate[6])
                     {
-                        numberToInstantiate[6] = System.Array.IndexOf(letters, letter);
+                        numberToInstantiate[6] = System.Array.IndexOf(letters, letterPrefab);
                     }
                 }
 
                 if (nearestTransform.Length >= 8)
                 {
-                    if (letter.name == letterToInstantiate[7])
+                    if (letterPrefab.name == letterToInstantiate[7])
                     {
-                        numberToInstantiate[7] = System.Array.IndexOf(letters, letter);
+                        numberToInstantiate[7] = System.Array.IndexOf(letters, letterPrefab);
                     }
                 }
 
                 if (nearestTransform.Length >= 9)
                 {
-                    if (letter.name == letterToInstantiate[8])
+                    if (letterPrefab.name == letterToInstantiate[8])
                     {
-                        numberToInstantiate[8] = System.Array.IndexOf(letters, letter);
+                        numberToInstantiate[8] = System.Array.IndexOf(letters, letterPrefab);
                     }
                 }
             }
@@ -443,7 +443,7 @@ public class InstantiateLetters : MonoBehaviour
         if (nearestTransform.Length == 3)
         {
             answer = letter[0] + letter[1] + letter[2];
-            if(answer == hint[0])
+            if(answer == wordAndHint[0])
             {
                 PlayerPrefs.DeleteKey("firstQN");
             }
@@ -459,7 +459,7 @@ public class InstantiateLetters : MonoBehaviour
         else if (nearestTransform.Length == 4)
         {
             answer = letter[0] + letter[1] + letter[2] + letter[3];
-            if (answer == hint[0])
+            if (answer == wordAndHint[0])
             {
                 PlayerPrefs.DeleteKey("secondQN");
             }
@@ -475,7 +475,7 @@ public class InstantiateLetters : MonoBehaviour
         else if (nearestTransform.Length == 5)
         {
             answer = letter[0] + letter[1] + letter[2] + letter[3] + letter[4];
-            if (answer == hint[0])
+            if (answer == wordAndHint[0])
             {
                 PlayerPrefs.DeleteKey("thirdQN");
             }
@@ -491,7 +491,7 @@ public class InstantiateLetters : MonoBehaviour
         else if (nearestTransform.Length == 6)
         {
             answer = letter[0] + letter[1] + letter[2] + letter[3] + letter[4] + letter[5];
-            if (answer == hint[0])
+            if (answer == wordAndHint[0])
             {
                 PlayerPrefs.DeleteKey("fourthQN");
             }
@@ -508,7 +508,7 @@ public class InstantiateLetters : MonoBehaviour
         else if (nearestTransform.Length == 7)
         {
             answer = letter[0] + letter[1] + letter[2] + letter[3] + letter[4] + letter[5] + letter[6];
-            if (answer == hint[0])
+            if (answer == wordAndHint[0])
             {
                 PlayerPrefs.DeleteKey("fifthQN");
             }
@@ -524,7 +524,7 @@ public class InstantiateLetters : MonoBehaviour
         else if (nearestTransform.Length == 8)
         {
             answer = letter[0] + letter[1] + letter[2] + letter[3] + letter[4] + letter[5] + letter[6] + letter[7];
-            if (answer == hint[0])
+            if (answer == wordAndHint[0])
             {
                 PlayerPrefs.DeleteKey("sixthQN");
             }
@@ -540,7 +540,7 @@ public class InstantiateLetters : MonoBehaviour
         else if (nearestTransform.Length == 9)
         {
             answer = letter[0] + letter[1] + letter[2] + letter[3] + letter[4] + letter[5] + letter[6] + letter[7] + letter[8];
-            if (answer == hint[0])
+            if (answer == wordAndHint[0])
             {
                 PlayerPrefs.DeleteKey("seventhQN");
             }
@@ -553,8 +553,8 @@ public class InstantiateLetters : MonoBehaviour
                 goldPlusAmount = UseHint.instance.moneyToAdd + 10;
             }
         }
-        Debug.Log(hint[0]);
-        if (answer == hint[0])
+        Debug.Log(wordAndHint[0]);
+        if (answer == wordAndHint[0])
         {
             moveLetters = false;
             correctText.text = "CORRECT";
@@ -666,9 +666,9 @@ public class InstantiateLetters : MonoBehaviour
         UseHint.instance.placeLetterHintUsed = false;
         answerCheck = true;
         MoveLetters.instance.playSound = true;
-            foreach (GameObject parent in parent)
+            foreach (GameObject slot in parent)
             {
-                Destroy(parent.transform.GetChild(0).gameObject);
+                Destroy(slot.transform.GetChild(0).gameObject);
             }
 
             loadLetters = true;
