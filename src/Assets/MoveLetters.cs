@@ -15,7 +15,6 @@ public class MoveLetters : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndD
     private Transform letterToMove;
     private Transform tWithoutChild;
 
-    private Transform parentToMove;
     private Transform tToMove;
 
     public bool drag;
@@ -148,8 +147,7 @@ public class MoveLetters : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndD
                 }
                 if(t.transform.childCount == 2)
                 {
-                    parentToMove = t;
-                    tToMove = parentToMove.GetChild(0);
+                    tToMove = t.GetChild(0);
                 }
                 
             }
